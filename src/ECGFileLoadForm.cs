@@ -11,7 +11,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using FormControlEx;
-using LicenseKeyGen;
 using Multichannel_ECG.Properties;
 using MivoZa;
 

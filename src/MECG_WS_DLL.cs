@@ -50,4 +50,56 @@ namespace MECG
 
         public ECG_Lead MappingLead;
     }
+
+    /// <summary>
+    /// The header block that the native loaders return. The native side shares this layout: the
+    /// record fields, then Signal, an inline array of 16 entries.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct ECG_HEADER
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+        public char[] RecordName;
+
+        public int NumberOfSignals;
+        public int SamplingFrequency;
+        public int NumberOfSamplesPerSignal;
+
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        public ECG_SIGNAL[] Signal;
+    }
+
+    /// <summary>
+    /// The device's model information; AssistantFeature holds its AssistantFeature_E flags.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack = 1)]
+    public struct MODEL_INFORMATION
+    {
+        public AssistantFeature_E AssistantFeature;
+    }
+
+    public enum WaveformType
+    {
+    }
+
+    public enum CTSCSE_Database
+    {
+    }
+
+    public enum CTSCSE_Noise
+    {
+    }
+
+    /// <summary>
+    /// One call per sample with 12 doubles at data, in the order of UtilConfig.ECGNames, then one
+    /// call with end set.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void OutputSignalCallback(double time, IntPtr data, bool end);
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void OutputSignalExCallback();
+
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate void OutputDelayCallback();
 }

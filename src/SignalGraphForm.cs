@@ -34,7 +34,7 @@ namespace MECG
             Color c = Color.Blue;
             // The only curve. Every other method reaches it as CurveList[0], so it must stay
             // first.
-            pane.AddCurve("", new PointPairList(), c, SymbolType.Empty);
+            pane.AddCurve("", new PointPairList(), c, SymbolType.None);
             pane.YAxis.Title.Text = "mV";
             pane.XAxis.Title.Text = "Time (s)";
 
