@@ -157,7 +157,8 @@ namespace MECG {
       _CSE_file = file;
       onLoadCSEClick(this, null);
       _CSE_file = "";
-      return ECGHeaderPtr != IntPtr.Zero;
+      // A successful CSE load closes the form, which frees the header.
+      return ECGHeaderPtr != IntPtr.Zero || IsFormClosing;
     }
 
     private void InitPhysionetDatabaseList() {
