@@ -602,8 +602,8 @@ namespace MECG {
       if (e.Cancelled || e.Error != null) {
         IsDownloadCanceled = true;
         if (e.Error != null && !IsFormClosing) {
-          LoadMessage.AppendText("\r\nDownloading failed\r\n");
-          LoadMessage.AppendText("Message: " + e.Error.Message + "\r\n");
+          AppendLogMessage("\r\nDownloading failed\r\n");
+          AppendLogMessage("Message: " + e.Error.Message + "\r\n");
         }
 
         // The event must be set on every path, or the worker in DownloadAllThread stays blocked in
