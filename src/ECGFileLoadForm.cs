@@ -865,7 +865,6 @@ namespace MECG {
 
     // under working thread
     private void DoDownloadAllHeaderFile(string dbUrl, string localRecord, string remoteRecord) {
-      WaveLocal = localRecord;
       string targetFile = DatabaseLocalRepos + localRecord + hea;
       if (File.Exists(targetFile) && Utils.FileSize(targetFile) == 0) {
         File.Delete(targetFile);
@@ -888,7 +887,6 @@ namespace MECG {
 
     // under working thread
     private void DoDownloadAllSignalFile(string dbUrl, string localRecord, string remoteRecord) {
-      WaveLocal = localRecord;
       string targetFile = DatabaseLocalRepos + localRecord + dat;
       if (File.Exists(targetFile) && Utils.FileSize(targetFile) == 0) {
         File.Delete(targetFile);

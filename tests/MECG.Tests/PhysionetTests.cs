@@ -86,13 +86,13 @@ namespace MECG.Tests
             File.WriteAllBytes(Local("14134.hea"), files["/ltdb/1.0.0/14134.hea"]);
             files.Remove("/ltdb/1.0.0/14134.hea");
 
+            Find<ListBox>(form, "listPhysioNetRecordName").SelectedItem = "14157";
             Click(form, "btnDownloadAllRecord");
-            WaitFor(() => Log(form).Contains("download all completed"));
+            WaitFor(() => Log(form).Contains("download all completed") && Find<Button>(form, "btnPhysioNetDownload").Enabled);
             Assert.Contains("Header file already found on local PC", Log(form));
             foreach (string record in ltdbRecords)
                 Assert.Equal(files["/ltdb/1.0.0/" + record + ".dat"], File.ReadAllBytes(Local(record + ".dat")));
 
-            Find<ListBox>(form, "listPhysioNetRecordName").SelectedItem = "14157";
             Click(form, "btnPhysioNetDownload");
             Assert.Contains("Data file already found on local PC", Log(form));
             Assert.Equal("14157", Main.ECGFileName);
