@@ -796,7 +796,8 @@ namespace MECG {
         btnAcceptLead.Visible = false;
         btnPhysioNetCancelDownload.Enabled = true;
         DownloadAllThread(isEdf, physioNetWebUrl, localRecordList, remoteRecordList);
-        this.BeginInvoke((MethodInvoker)delegate() { PostDownload(); });
+        if (!IsFormClosing)
+          this.BeginInvoke((MethodInvoker)delegate() { PostDownload(); });
         btnPhysioNetCancelDownload.Enabled = false;
       });
       downloadThread.IsBackground = true;
