@@ -861,6 +861,8 @@ namespace MECG {
           this.ClientDownloadAllFileCompleted);
       } catch (Exception ex) {
         AddLine(ex.Message);
+        IsDownloadCanceled = true;
+        downloadCompletedEvent.Set();
       }
     }
 
@@ -883,6 +885,8 @@ namespace MECG {
           this.ClientDownloadAllFileCompleted);
       } catch (Exception ex) {
         AddLine(ex.Message);
+        IsDownloadCanceled = true;
+        downloadCompletedEvent.Set();
       }
     }
 
@@ -905,6 +909,8 @@ namespace MECG {
           this.ClientDownloadAllFileCompleted);
       } catch (Exception ex) {
         AddLine(ex.Message);
+        IsDownloadCanceled = true;
+        downloadCompletedEvent.Set();
       }
     }
 

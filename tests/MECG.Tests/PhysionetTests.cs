@@ -113,6 +113,12 @@ namespace MECG.Tests
             Assert.True(File.Exists(Local("14149.hea")));
             Assert.False(File.Exists(Local("14149.dat")));
             Assert.False(File.Exists(Local("14157.hea")));
+
+            // A mirror that is no URI fails as a transfer starts; the window unlocks all the same.
+            Settings.Default["PhysionetMirrors"] = "notaurl/";
+            Click(form, "btnDownloadAllRecord");
+            WaitFor(() => Log(form).Contains("Invalid URI") && Find<Button>(form, "btnDownloadAllRecord").Enabled);
+            Assert.DoesNotContain("download all completed", Log(form));
         }
 
         public override void Dispose()
