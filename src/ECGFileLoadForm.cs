@@ -793,12 +793,16 @@ namespace MECG {
       Thread downloadThread = new Thread(() => {
         this.BeginInvoke((MethodInvoker)delegate() { PreDownload(); });
         IsDownloadCanceled = false;
-        btnAcceptLead.Visible = false;
-        btnPhysioNetCancelDownload.Enabled = true;
+        this.BeginInvoke((MethodInvoker)delegate() {
+          btnAcceptLead.Visible = false;
+          btnPhysioNetCancelDownload.Enabled = true;
+        });
         DownloadAllThread(isEdf, physioNetWebUrl, localRecordList, remoteRecordList);
         if (!IsFormClosing)
-          this.BeginInvoke((MethodInvoker)delegate() { PostDownload(); });
-        btnPhysioNetCancelDownload.Enabled = false;
+          this.BeginInvoke((MethodInvoker)delegate() {
+            PostDownload();
+            btnPhysioNetCancelDownload.Enabled = false;
+          });
       });
       downloadThread.IsBackground = true;
       downloadThread.Start(); 

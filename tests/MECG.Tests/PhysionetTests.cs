@@ -87,6 +87,8 @@ namespace MECG.Tests
             files.Remove("/ltdb/1.0.0/14134.hea");
 
             Find<ListBox>(form, "listPhysioNetRecordName").SelectedItem = "14157";
+            // As under a debugger on Windows: a control touched from the worker throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Click(form, "btnDownloadAllRecord");
             WaitFor(() => Log(form).Contains("download all completed") && Find<Button>(form, "btnPhysioNetDownload").Enabled);
             Assert.Contains("Header file already found on local PC", Log(form));
@@ -124,6 +126,7 @@ namespace MECG.Tests
         public override void Dispose()
         {
             listener.Close();
+            Control.CheckForIllegalCrossThreadCalls = false;
             base.Dispose();
         }
     }
