@@ -811,9 +811,10 @@ namespace MECG {
     // thread func
     private void DownloadAllThread(bool isEdf, string dbUrl, string[] localRecordList, string[] remoteRecordList) {
       if (isEdf) {
-        foreach (string record in localRecordList) {
+        for (int i = 0; i < localRecordList.Length; ++i) {
+          string record = localRecordList[i];
           downloadCompletedEvent.Reset();
-          DoDownloadAllEDFFile(dbUrl, record);
+          DoDownloadAllEDFFile(dbUrl, record, remoteRecordList[i]);
           downloadCompletedEvent.WaitOne();
           // On cancel or error, the file of the current record is deleted so that a partial file
           // is not taken as complete next time. Files finished earlier are kept.
@@ -847,7 +848,7 @@ namespace MECG {
     }
 
     // under working thread
-    private void DoDownloadAllEDFFile(string dbUrl, string record) {
+    private void DoDownloadAllEDFFile(string dbUrl, string record, string remoteRecord) {
       string targetFile = DatabaseLocalRepos + record + ".edf";
       if (File.Exists(targetFile) && Utils.FileSize(targetFile) == 0) {
         File.Delete(targetFile);
@@ -861,7 +862,7 @@ namespace MECG {
       AppendLogMessage("Downloading record file from the internet:   0%");
       try {
         ProgressText = "";
-        DownloadFile(dbUrl + record + ".edf", targetFile,
+        DownloadFile(dbUrl + remoteRecord + ".edf", targetFile,
           this.ClientDownloadAllFileCompleted);
       } catch (Exception ex) {
         AddLine(ex.Message);
