@@ -123,17 +123,17 @@ namespace MECG {
       MITFile = file;
       onLoadMITClick(this, null);
       MITFile = "";
-      return MappingLead != null && MappingLead.Length != 0;
+      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadPhysionetFECG(string file){
       LoadEDF(file, FileType.FileTypeFECG);
-      return MappingLead != null && MappingLead.Length != 0;
+      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadPhysionetEEG(string file){
       LoadEDF(file, FileType.FileTypeEEG);
-      return MappingLead != null && MappingLead.Length != 0;
+      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadAHA(string file){
@@ -385,6 +385,7 @@ namespace MECG {
 
       Cursor = Cursors.Default;
       if (ECGHeaderPtr == IntPtr.Zero) {
+        btnAcceptLead.Visible = false;
         AddLine("Troubleshooting:");
         AddLine("1. Trouble reading the header file (*.hea). Please inspect file using Notepad or a similar program to ensure typical format.");
         AddLine("2. The format is not recognized by MECG. Please convert to either Format 16 or Format 212.");
@@ -469,6 +470,14 @@ namespace MECG {
           ECGHeaderPtr = MECG20.LoadDatabaseEEG(edfFilePath, ref ECGHeader);
           break;
       }
+      if (ECGHeaderPtr == IntPtr.Zero) {
+        btnAcceptLead.Visible = false;
+        Enabled = true;
+        MainForm.Instance.Cursor = Cursors.Default;
+        MainForm.Instance.UseWaitCursor = false;
+        MessageBox.Show("Error: load file failed");
+        return;
+      }
 
       DumpECGHeaderInfo();
       ResetMappingLeadECGHeader();
@@ -523,6 +532,8 @@ namespace MECG {
         MECG20.FreeECGHeader(ECGHeaderPtr);
         ECGHeaderPtr = IntPtr.Zero;
       }
+      // The mapping rows belong to the freed header.
+      btnAcceptLead.Visible = false;
     }
 
     private void UpdateMainFormInfo() {

@@ -93,6 +93,14 @@ namespace MECG.Tests
             Assert.Contains("Output leads must be exclusive.", Log(form));
             Assert.False(Main.ECGDataReady);
             Assert.True(Find<Button>(form, "btnAcceptLead").Visible);
+
+            // A failed load frees the header: no success, and no Accept Leads on the old mapping.
+            Assert.False(form.LoadPhysionet(PathOf("rec80.hea")));
+            Assert.False(Find<Button>(form, "btnAcceptLead").Visible);
+            Assert.True(form.LoadPhysionet(PathOf("rec212.hea")));
+            File.WriteAllText(PathOf("bad.txt"), "500\nI II\n0.1 x\n");
+            CloseDialogs(() => Assert.False(form.LoadMivoza_TXT(PathOf("bad.txt"))));
+            Assert.False(Find<Button>(form, "btnAcceptLead").Visible);
         }
 
         [Fact]
