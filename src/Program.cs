@@ -63,11 +63,17 @@ namespace MECG
 			Process currentProcess = Process.GetCurrentProcess();
 			foreach (var process in Process.GetProcessesByName(currentProcess.ProcessName))
 			{
-				// Reading MainModule of another process can throw when access is denied, such as
-				// across bitness or for elevated processes.
-				if ((process.MainModule.FileName == currentProcess.MainModule.FileName)
-			 && (process.Id != currentProcess.Id))
-					return true;
+				// Reading MainModule of another process throws when access is denied, such as
+				// across bitness or for elevated processes; such a process cannot be matched and is skipped.
+				try
+				{
+					if ((process.MainModule.FileName == currentProcess.MainModule.FileName)
+				 && (process.Id != currentProcess.Id))
+						return true;
+				}
+				catch (System.ComponentModel.Win32Exception)
+				{
+				}
 			}
 			return false;
 		}
