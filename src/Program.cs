@@ -33,9 +33,8 @@ namespace MECG
 				WindowAPI.AttachConsole(WindowAPI.ATTACH_PARENT_PROCESS);
 				var result = CommandLine.Parser.Default.ParseArguments<DevIdOptions>(args);
 
-				// The mapped exit code is discarded, so Main returns without setting a process
-				// exit code on either success or parse failure.
-				result.MapResult(
+				// The mapped result is the process exit code: 0 on success, else an error.
+				Environment.ExitCode = result.MapResult(
 					   (DevIdOptions o) => CmdLineGetDeviceId(o),
 						error => 1);
 				return;

@@ -13,7 +13,7 @@ namespace MECG
 
         public static string GetOpenPort(int PortStartIndex, int PortEndIndex)
         {
-            if (IsNumeric(port_str))
+            if (IsNumeric(port_str) && Convert.ToInt32(port_str) > 0)
             {
                 return port_str;
             }
