@@ -375,17 +375,13 @@ namespace MECG {
       }
       // Only one native header is held at a time. The previous one is released before a new load
       // replaces the pointer.
-      if (ECGHeaderPtr != IntPtr.Zero) {
-        MECG20.FreeECGHeader(ECGHeaderPtr);
-        ECGHeaderPtr = IntPtr.Zero;        
-      }
+      FreeECGHeader();
       Cursor = Cursors.WaitCursor;
 
       ECGHeaderPtr = MECG20.LoadMITHeader(filePath, ref ECGHeader);
 
       Cursor = Cursors.Default;
       if (ECGHeaderPtr == IntPtr.Zero) {
-        btnAcceptLead.Visible = false;
         AddLine("Troubleshooting:");
         AddLine("1. Trouble reading the header file (*.hea). Please inspect file using Notepad or a similar program to ensure typical format.");
         AddLine("2. The format is not recognized by MECG. Please convert to either Format 16 or Format 212.");

@@ -63,7 +63,8 @@ namespace MECG
 			foreach (var process in Process.GetProcessesByName(currentProcess.ProcessName))
 			{
 				// Reading MainModule of another process throws when access is denied, such as
-				// across bitness or for elevated processes; such a process cannot be matched and is skipped.
+				// across bitness or for elevated processes; such a process cannot be matched and
+				// is skipped.
 				try
 				{
 					if ((process.MainModule.FileName == currentProcess.MainModule.FileName)
