@@ -123,17 +123,17 @@ namespace MECG {
       MITFile = file;
       onLoadMITClick(this, null);
       MITFile = "";
-      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
+      return MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadPhysionetFECG(string file){
       LoadEDF(file, FileType.FileTypeFECG);
-      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
+      return MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadPhysionetEEG(string file){
       LoadEDF(file, FileType.FileTypeEEG);
-      return ECGHeaderPtr != IntPtr.Zero && MappingLead != null && MappingLead.Length != 0;
+      return MappingLead != null && MappingLead.Length != 0;
     }
 
     public bool LoadAHA(string file){
@@ -528,7 +528,8 @@ namespace MECG {
         MECG20.FreeECGHeader(ECGHeaderPtr);
         ECGHeaderPtr = IntPtr.Zero;
       }
-      // The mapping rows belong to the freed header.
+      // The mapping belongs to the freed header.
+      MappingLead = null;
       btnAcceptLead.Visible = false;
     }
 
