@@ -22,7 +22,7 @@ namespace MECG
         /// </summary>
         public static string ToString(char[] charArray)
         {
-            return new string(charArray).TrimEnd((char)' ');
+            return new string(charArray).TrimEnd(' ');
         }
 
         /// <summary>
@@ -48,15 +48,14 @@ namespace MECG
 
         /// <summary>
         /// Formats seconds as hours, minutes and seconds, e.g. 3725.5 gives "1h 2m 5.5 s".
-        /// tmpMinute holds hours.
         /// </summary>
         public static string TimeToText(double time)
         {
-            int tmpTime = (int)time;
+            int wholeSeconds = (int)time;
 
-            int tmpMinute = tmpTime / 3600;
-            int tmpSecond = ((tmpTime % 3600) / 60);
-            return tmpMinute + "h " + tmpSecond + "m " + (time % 60).ToString("0.0") + " s";
+            int hours = wholeSeconds / 3600;
+            int minutes = (wholeSeconds % 3600) / 60;
+            return hours + "h " + minutes + "m " + (time % 60).ToString("0.0") + " s";
         }
 
         public static string[] GetCTSCSEDatabaseList()
@@ -84,7 +83,7 @@ namespace MECG
                 // drive that is not ready counts as not found.
                 if (drive.IsReady && drive.Name == driveName)
                 {
-                    return (drive.TotalFreeSpace);
+                    return drive.TotalFreeSpace;
                 }
             }
             // -1 means no ready drive matched.
