@@ -239,8 +239,8 @@ namespace MECG {
       if (open.ShowDialog() != DialogResult.OK)
         return;
       // FilterIndex is 1-based, so 1 is the FECG entry of the filter.
-      var val = open.FilterIndex == 1 ? FileType.FileTypeFECG : FileType.FileTypeEEG;
-      LoadEDF(open.FileName, val);
+      var fileType = open.FilterIndex == 1 ? FileType.FileTypeFECG : FileType.FileTypeEEG;
+      LoadEDF(open.FileName, fileType);
     }
 
     private void onLoadAHAFileECGVersionClick(object sender, EventArgs e) {
@@ -249,8 +249,8 @@ namespace MECG {
       open.Filter = "AHA files (*.ecg)|*.ecg|AHA files (*.txt)|*.txt";
       if (open.ShowDialog() != DialogResult.OK)
         return;
-      var val = open.FilterIndex == 1 ? FileType.FileTypeAHA_ECG : FileType.FileTypeAHA_TXT;
-      LoadAHA(open.FileName, val);
+      var fileType = open.FilterIndex == 1 ? FileType.FileTypeAHA_ECG : FileType.FileTypeAHA_TXT;
+      LoadAHA(open.FileName, fileType);
     }
 
     private void onLoadCSEClick(object sender, EventArgs e) {
@@ -592,7 +592,7 @@ namespace MECG {
 
       if (HeaderDownLoad) {
         HeaderDownLoad = false;
-        DownloadSingalDataFile();
+        DownloadSignalDataFile();
         return;
       }
       btnPhysioNetCancelDownload.Enabled = false;
@@ -630,7 +630,7 @@ namespace MECG {
       UpdateProgress(e.ProgressPercentage);
     }
 
-    private void DownloadSingalDataFile() {
+    private void DownloadSignalDataFile() {
       string targetFile = DatabaseLocalRepos + WaveLocal + dat;
       // A zero-size file is treated as absent so that the download is attempted again instead of
       // loading an empty file.
@@ -741,7 +741,7 @@ namespace MECG {
         }
         else{
           AddLine("Header file already found on local PC");
-          DownloadSingalDataFile();
+          DownloadSignalDataFile();
         }
         return;
       }
