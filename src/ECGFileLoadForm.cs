@@ -341,7 +341,7 @@ namespace MECG {
       AddLine("Samples:    " + ECGHeader.NumberOfSamplesPerSignal.ToString());
       // Floating-point division, e.g. 650000 samples at 360 Hz gives about 1805.6 s. A zero rate
       // yields infinity rather than an exception.
-      AddLine("Duration:  " + Utils.TimeToText((double)ECGHeader.NumberOfSamplesPerSignal / (double)ECGHeader.SamplingFrequency));
+      AddLine("Duration:  " + Utils.TimeToText((double)ECGHeader.NumberOfSamplesPerSignal / ECGHeader.SamplingFrequency));
 
       AddLine();
       AddLine("Leads found and proposed mapping:");
@@ -358,8 +358,8 @@ namespace MECG {
         LeadMapping.Rows.Add();
         LeadMapping[0, i].Value = n;
         LeadMapping[1, i].Value = ECGLeadText[MappingLead[i]];
-        // Index 8 is "None" in both lead tables, meaning the signal is not output.
-        if (MappingLead[i] == 8) {
+        // "None" has the same index in both lead tables, meaning the signal is not output.
+        if (MappingLead[i] == (int)ECG_Lead.ECG_Lead_None) {
           AddLine("  " + n + " data ignored");
         }
         else {
@@ -417,7 +417,7 @@ namespace MECG {
         // reach native memory only through this write-back. Each ECG_SIGNAL goes to the offset of
         // the Signal field plus i times the struct size. It must run before
         // UpdateECGHeaderMappingLead, which reads from the native block.
-        Marshal.StructureToPtr(ECGHeader.Signal[i], (IntPtr)ECGHeaderPtr + 
+        Marshal.StructureToPtr(ECGHeader.Signal[i], ECGHeaderPtr + 
           (int)Marshal.OffsetOf(typeof(ECG_HEADER), "Signal") + Marshal.SizeOf(typeof(ECG_SIGNAL)) * i, false);
       }
       MECG20.UpdateECGHeaderMappingLead(ECGHeaderPtr);
@@ -537,7 +537,7 @@ namespace MECG {
       // The record name is a fixed-size char buffer padded with NUL characters, which are trimmed.
       MainForm.Instance.ECGFileName = new string(ECGHeader.RecordName).TrimEnd((char)0);
       MainForm.Instance.DisableNoise();
-      MainForm.Instance.Duration = Utils.TimeToText((double)ECGHeader.NumberOfSamplesPerSignal / (double)ECGHeader.SamplingFrequency);
+      MainForm.Instance.Duration = Utils.TimeToText((double)ECGHeader.NumberOfSamplesPerSignal / ECGHeader.SamplingFrequency);
     }
 
     private void UpdateProgress(int percentage) {
@@ -775,7 +775,7 @@ namespace MECG {
       ArrayList localRecordArrayList = new ArrayList();
       ArrayList remoteRecordArraylist = new ArrayList();
 
-      foreach (object oRecord in (ListBox.ObjectCollection)listPhysioNetRecordName.Items) {
+      foreach (object oRecord in listPhysioNetRecordName.Items) {
         string record = oRecord.ToString();
         remoteRecordArraylist.Add(record);
         // The remote name keeps its folder and the local name drops it, e.g. "x/100" is fetched
