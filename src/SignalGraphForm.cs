@@ -31,10 +31,9 @@ namespace MECG
 
             GraphPane pane = graph.GraphPane;
             pane.Title.IsVisible = false;
-            Color c = Color.Blue;
             // The only curve. Every other method reaches it as CurveList[0], so it must stay
             // first.
-            pane.AddCurve("", new PointPairList(), c, SymbolType.None);
+            pane.AddCurve("", new PointPairList(), Color.Blue, SymbolType.None);
             pane.YAxis.Title.Text = "mV";
             pane.XAxis.Title.Text = "Time (s)";
 
