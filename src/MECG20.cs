@@ -219,7 +219,7 @@ namespace MECG
 				for (int n = 0; n < header.NumberOfSignals; n++)
 				{
 					// Address of entry n is base + offset of Signal + n * entry size. With offset
-					// 64 and size 40, entry 2 sits at ptr + 144. This holds only if the managed
+					// 44 and size 20, entry 2 sits at ptr + 84. This holds only if the managed
 					// layouts match the native ones exactly.
 					header.Signal[n] = (ECG_SIGNAL)Marshal.PtrToStructure(ptr + (int)Marshal.OffsetOf(typeof(ECG_HEADER), "Signal")
 						+ Marshal.SizeOf(typeof(ECG_SIGNAL)) * n, typeof(ECG_SIGNAL));
