@@ -17,7 +17,7 @@ internal sealed class Fnv1aHasher
             {
                 // Each UTF-16 char is one step, not each byte. The multiply wraps modulo 2^32 in
                 // the default unchecked context.
-                hash = (((char)s[i]) ^ hash) * 16777619;
+                hash = (s[i] ^ hash) * 16777619;
             }
         }
 
