@@ -799,9 +799,9 @@ namespace MECG {
       // Captured here because EDFFormat reads the database list control.
       bool isEdf = EDFFormat;
       Thread downloadThread = new Thread(() => {
-        this.BeginInvoke((MethodInvoker)delegate() { PreDownload(); });
         IsDownloadCanceled = false;
         this.BeginInvoke((MethodInvoker)delegate() {
+          PreDownload();
           btnAcceptLead.Visible = false;
           btnPhysioNetCancelDownload.Enabled = true;
         });
